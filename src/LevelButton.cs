@@ -19,9 +19,9 @@ public class LevelButton : MonoBehaviour
 	{
 	
 
-	// Needs a Resources prefab "Level" plus the number, with a MissionCtrl holding at least one
-	// mission.
-	MissionCtrl mc=((GameObject)Resources.Load("Level"+level)).GetComponent<MissionCtrl>();
+	// Needs the Resources prefab "Level/Level" plus the number, as the chase loads it, with a
+	// MissionCtrl holding at least one mission.
+	MissionCtrl mc=((GameObject)Resources.Load("Level/Level"+level)).GetComponent<MissionCtrl>();
 	money=mc.money;
 	target=mc.missionList[0].photoname ;
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoseInfo : MonoBehaviour {
+
+	public void Show()
+	{
+		transform.localScale = Vector3.one;
+	}
+}
