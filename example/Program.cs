@@ -69,13 +69,12 @@ public static class Program
     /// <summary>Runs frames for some seconds, with the EMP triggers, and tells each scene change.</summary>
     public static void Run(float seconds)
     {
-        for (int i = 0; i < Mathf.RoundToInt(seconds / Host.frameTime); i++)
+        Host.Run(seconds, delegate
         {
-            Host.Frame();
             Triggers();
             if (Application.loadedLevelName != shownScene)
                 Console.WriteLine("Scene: " + (shownScene = Application.loadedLevelName));
-        }
+        });
     }
 
     /// <summary>The physics engine's part: a collider within an EMP's radius enters its trigger.</summary>

@@ -136,10 +136,15 @@ namespace UnityEngine
         public static Action<string> print;
 
         public static void Frame() { Engine.Frame(); }
-        public static void Run(float seconds)
+        /// <summary>Runs frames for some seconds; afterFrame, if given, follows each.</summary>
+        public static void Run(float seconds, Action afterFrame = null)
         {
             for (int i = 0; i < Mathf.RoundToInt(seconds / frameTime); i++)
+            {
                 Frame();
+                if (afterFrame != null)
+                    afterFrame();
+            }
         }
         /// <summary>An asset under a Resources path. A GameObject leaves the scene as a prefab: register it
         /// before its components are added, so that none of them wakes.</summary>
