@@ -19,7 +19,6 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) { return Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true; }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return Alive(o); }
-        public override string ToString() { return name; }
 
         public static Object Instantiate(Object original) { return Engine.Clone(original); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
