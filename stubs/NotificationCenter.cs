@@ -23,7 +23,7 @@ public class NotificationCenter
     {
         observers.RemoveAll(o => o.Value == null);
         foreach (KeyValuePair<string, Component> o in observers.ToArray())
-            if (o.Key == name && o.Value != null)
+            if (o.Key == name)
                 o.Value.SendMessage(name, sender);
     }
 }

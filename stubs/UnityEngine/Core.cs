@@ -21,7 +21,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return Alive(o); }
 
         public static Object Instantiate(Object original) { return Engine.Clone(original); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
         public static void Destroy(Object obj, float t = 0) { if (obj) Engine.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
         public static void DontDestroyOnLoad(Object target)
         {
