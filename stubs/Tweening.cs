@@ -38,6 +38,8 @@ namespace DG.Tweening
                 field = target.GetType().GetField(name, F);
                 prop = field != null ? null : target.GetType().GetProperty(name, F) ?? throw new MissingMemberException(target.GetType().Name, name);
                 from = field != null ? field.GetValue(target) : prop.GetValue(target);
+                // A new tween of a member takes over from one still running on it.
+                all.RemoveAll(t => t.target == target && t.field == field && t.prop == prop);
             }
             if (runner == null)
             {
@@ -45,9 +47,6 @@ namespace DG.Tweening
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 runner = go.AddComponent<TweenRunner>();
             }
-            // A new tween of a member takes over from one still running on it.
-            if (name != null)
-                all.RemoveAll(t => t.target == target && t.field == field && t.prop == prop);
             all.Add(this);
         }
 
