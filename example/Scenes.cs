@@ -2,6 +2,7 @@
 // fields point at, built as the engine would load them from the game's scenes.
 using System;
 using System.Linq;
+using CnControls;
 using eeGames.Widget;
 using GameDataEditor;
 using UnityEngine;
@@ -62,11 +63,13 @@ public static class Scenes
         return prefab;
     }
 
-    /// <summary>The parent is set before the components are added, so that none under a prefab wakes.</summary>
+    /// <summary>The parent is set before the components are added, so that none under a prefab wakes;
+    /// the scale is the child's own, as under a hidden group.</summary>
     static GameObject Make(string name, Transform parent, params Type[] types)
     {
         GameObject g = new GameObject(name, types.Where(t => t == typeof(RectTransform)).ToArray());
         g.transform.parent = parent;
+        g.transform.localScale = Vector3.one;
         foreach (Type t in types.Where(t => t != typeof(RectTransform)))
             g.AddComponent(t);
         return g;
@@ -75,6 +78,19 @@ public static class Scenes
     static T Add<T>(string name, Transform parent) where T : Component
     {
         return Make(name, parent).AddComponent<T>();
+    }
+
+    static RectTransform Rect(string name, Transform parent)
+    {
+        return (RectTransform)Make(name, parent, typeof(RectTransform)).transform;
+    }
+
+    /// <summary>A tk2d button: a tap sends the message, with the button's item, to the target.</summary>
+    static void Tk2d(GameObject button, Component target, string message)
+    {
+        tk2dUIItem item = button.AddComponent<tk2dUIItem>();
+        item.target = target.gameObject;
+        item.message = message;
     }
 
     static Button Tap(string name, Transform parent, UnityAction onTap)
@@ -124,7 +140,8 @@ public static class Scenes
 
         InGameUI ui = run.ui = Add<InGameUI>("UI", null);
         ui.uicamera = Add<Camera>("UICamera", ui.transform);
-        ui.uicamera.transform.position = new Vector3(0, 0, -1000);
+        // Far off the world, so that the UI camera sees the UI alone.
+        ui.uicamera.transform.position = new Vector3(0, 10000, -1000);
         ui.inUI = Make("InUI", ui.transform).transform;
         ui.InGamePanel = Make("InGamePanel", ui.transform);
         ui.gameTime = Add<Text>("GameTime", ui.InGamePanel.transform);
@@ -132,6 +149,7 @@ public static class Scenes
         ui.cameraButton = Tap("CameraButton", ui.InGamePanel.transform, run.CameraNextChange);
         ui.skipButton = Tap("SkipButton", ui.InGamePanel.transform, run.SkipMissionInfo);
         ui.policeLightToggle = Add<Toggle>("PoliceLight", ui.InGamePanel.transform);
+        Tap("AddLevelId", ui.InGamePanel.transform, run.AddLevelId);
         ui.tipText = Group("Tip", ui.transform, "Tip").gameObject.AddComponent<Text>();
         ui.tipText.text = "Not enough money!";
         ui.card = Add<Card>("Card", ui.transform);
@@ -172,6 +190,23 @@ public static class Scenes
         setting.ctrl1 = Add<tk2dSprite>("Ctrl1", setting.transform);
         setting.ctrl2 = Add<tk2dSprite>("Ctrl2", setting.transform);
         setting.ctrl3 = Add<tk2dSprite>("Ctrl3", setting.transform);
+        Tk2d(Make("Cover", setting.transform), setting, "OnCover");
+
+        // The on-screen controls, on a canvas over the screen, where a unit is a screen pixel.
+        OneFingerContro finger = Rect("TouchZone", ui.transform).gameObject.AddComponent<OneFingerContro>();
+        finger.TouchZone = (RectTransform)finger.transform;
+        finger.camera = cam.GetComponent<Camera>();
+        finger.fingerPoint = Rect("Finger", finger.transform);
+        finger.fingerPointImage = finger.fingerPoint.gameObject.AddComponent<Image>();
+        finger.carBackPoint = Rect("CarBack", finger.transform);
+        finger.carFrontPoint = Rect("CarFront", finger.transform);
+        Add<SensitiveJoystick>("Joystick", ui.transform).transform.position = new Vector3(150, 150, 0);
+        // The wheel steers; its axis is set before it wakes, as the inspector's value would be.
+        GameObject wheel = Make("Wheel", ui.transform);
+        wheel.SetActive(false);
+        wheel.AddComponent<SteeringWheel>().axisName = "Horizontal";
+        wheel.transform.position = new Vector3(1130, 150, 0);
+        wheel.SetActive(true);
 
         GameObject criminal = Make("CriminalCar", null, typeof(Rigidbody), typeof(Collider), typeof(Renderer));
         criminal.layer = CriminalLayer;
@@ -182,6 +217,7 @@ public static class Scenes
         GameObject hydrant = Make("Hydrant", null, typeof(Rigidbody));
         hydrant.GetComponent<Rigidbody>().isKinematic = true;
         hydrant.AddComponent<HydrantCtrl>().par = Add<ParticleSystem>("Spray", hydrant.transform);
+        hydrant.transform.position = new Vector3(-5, 0, 15);
         Make("Box", null, typeof(Rigidbody), typeof(ItemBody)).transform.position = new Vector3(5, 0, 20);
     }
 
@@ -192,7 +228,8 @@ public static class Scenes
         Add<RemoveAdButton>("RemoveAds", topBar.transform).gameObject.AddComponent<Image>();
 
         LevelSelectPanelW panel = Add<LevelSelectPanelW>("LevelSelectPanel", null);
-        panel.movePanel = (RectTransform)Make("MovePanel", panel.transform, typeof(RectTransform)).transform;
+        panel.movePanel = Rect("MovePanel", panel.transform);
+        panel.movePanel.gameObject.AddComponent<VerticalLayoutGroup>().spacing = 150;
         GameObject icon = Make("LevelIcon", panel.movePanel, typeof(RectTransform));
         LevelIcon li = icon.AddComponent<LevelIcon>();
         li.button = icon.AddComponent<Button>();
@@ -225,6 +262,7 @@ public static class Scenes
         offer.key = "special_offer";
         offer.AddCoin = 50000;
         offer.removeAd = true;
+        offer.gameObject.AddComponent<Button>().onClick.AddSaved(offer.ClickBuy);
         foreach (WeaponBuyButton.weaponType type in Enum.GetValues(typeof(WeaponBuyButton.weaponType)))
         {
             WeaponBuyButton weapon = Add<WeaponBuyButton>("Weapon" + type, shop.transform);
@@ -260,7 +298,7 @@ public static class Scenes
         for (int i = 0; i < select.levelButtonList.Length; i++)
         {
             LevelButton button = select.levelButtonList[i] = Add<LevelButton>("Level" + (i + 1), select.transform);
-            button.gameObject.AddComponent<tk2dUIItem>();
+            Tk2d(button.gameObject, select, "OnLevel");
             button.level = i + 1;
             button.noOpen = Add<MailAnimator>("NoOpen", button.transform);
             button.open = Add<MailAnimator>("Open", button.transform);
@@ -269,11 +307,17 @@ public static class Scenes
             button.stars = new[] { Add<tk2dSprite>("Star1", button.transform), Add<tk2dSprite>("Star2", button.transform), Add<tk2dSprite>("Star3", button.transform) };
             button.leveltxt = Add<tk2dTextMesh>("LevelText", button.transform);
         }
+        foreach (string name in new[] { "Play", "Shop", "Back" })
+            Tk2d(Make(name, select.transform), select, "On" + name);
     }
 
     static void BuildShop()
     {
         Shop shop = Add<Shop>("Shop", null);
+        foreach (string name in new[] { "Home", "Back" })
+            Tk2d(Make(name, shop.transform), shop, "On" + name);
+        foreach (string tab in new[] { "Coins", "Items" })
+            Tk2d(Make(tab, shop.transform), shop, "Show" + tab);
         Group("CoinsTab", shop.transform, "Coins");
         Transform items = Group("ItemsTab", shop.transform, "Items").transform;
         foreach (string name in new[] { "Oil", "Boost", "Emp" })
@@ -284,10 +328,13 @@ public static class Scenes
             item.realMoneyPrice = 0.99f;
             item.text = Add<tk2dTextMesh>("Cost", item.transform);
             item.priceText = Add<tk2dTextMesh>("Price", item.transform);
+            Tk2d(Make(name + "Coins", item.transform), item, "OnBuy");
+            Tk2d(Make(name + "Money", item.transform), item, "ClickBuy");
         }
         ItemsInfo info = Add<ItemsInfo>("ItemsInfo", shop.transform);
         info.boost = Add<EasyFontTextMesh>("Boost", info.transform);
         info.oil = Add<EasyFontTextMesh>("Oil", info.transform);
         info.emp = Add<EasyFontTextMesh>("Emp", info.transform);
+        Tk2d(Make("ItemsShop", info.transform), info, "OnShop");
     }
 }

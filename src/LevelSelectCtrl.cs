@@ -25,6 +25,12 @@ public class LevelSelectCtrl : MonoBehaviour
 	}
 	void OnPlay()
 	{
+		// The opened level becomes the current one; with none opened yet, the current level plays.
+		if(nowLevel!=0)
+		{
+			Main.Sington().GetUserData().nowlevel=nowLevel;
+		}
+		Loading.LoadScene("InGame","Loading");
 
 			
 	}

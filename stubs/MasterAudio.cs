@@ -5,9 +5,9 @@ namespace DarkTonic.MasterAudio
 {
     public class MasterAudio
     {
-        public static void PlaySound(string sType, float volumePercentage = 1f, float? pitch = null, float delaySoundTime = 0f)
+        public static void PlaySound(string name, float volume = 1f, float pitch = 1f, float delay = 0f)
         {
-            Debug.Log("MasterAudio: play " + sType);
+            Debug.Log("MasterAudio: play " + name);
         }
 
         public static void StartPlaylist(string name)

@@ -23,7 +23,12 @@ public class tk2dTiledSprite : MonoBehaviour
     public Vector2 dimensions;
 }
 
-public class tk2dUIItem : MonoBehaviour { }
+// A tk2d button: a click sends message, with this item, to target.
+public class tk2dUIItem : MonoBehaviour
+{
+    public GameObject target;
+    public string message;
+}
 
 public class tk2dUIScrollableArea : MonoBehaviour { }
 

@@ -287,6 +287,6 @@ public class ChaseTests
         run.AddLevelId();
         Program.Run(0.1f);
         Assert.Single(RatemeLevelHandler.GetInstance().completedLevels);
-        Assert.Equal("Show Button", Play.Shown().info);
+        Assert.Equal("Show Button", Program.Shown().info);
     }
 }

@@ -18,6 +18,7 @@ public class MenuTests
     public void OlderLevelSelectReadsLevelsOpensThemAndLocks()
     {
         Play.Fresh();
+        Play.User.nowlevel = 3;
         Play.Load("LevelSelect");
         LevelSelectCtrl select = Object.FindObjectOfType<LevelSelectCtrl>();
         LevelButton one = select.levelButtonList[0], two = select.levelButtonList[1];
@@ -32,13 +33,19 @@ public class MenuTests
         Assert.Equal("600", select.targetpaper.money.shownText);
         select.SendMessage("OnLevel", two.GetComponent<tk2dUIItem>());
         Program.Run(0.3f);
-        Assert.StartsWith("LOCKED!", Play.Shown().info);
-        select.SendMessage("OnShop");
+        Assert.StartsWith("LOCKED!", Program.Shown().info);
+        select.SendMessage("OnPlay");
+        Program.Run(1.2f);
+        Assert.Equal(1, Object.FindObjectOfType<GameRunCtrl>().levelData.levelNumber);
+        Play.Load("LevelSelect");
+        Object.FindObjectOfType<LevelSelectCtrl>().SendMessage("OnShop");
         Program.Run(1.1f);
         Assert.Equal("Shop", Application.loadedLevelName);
         Object.FindObjectOfType<Shop>().SendMessage("OnBack");
         Program.Run(3.1f);
-        Assert.Equal("LevelSelect", Application.loadedLevelName);
+        Object.FindObjectOfType<LevelSelectCtrl>().SendMessage("OnPlay");
+        Program.Run(1.2f);
+        Assert.Equal(1, Object.FindObjectOfType<GameRunCtrl>().levelData.levelNumber);
     }
 
     [Fact]
@@ -51,18 +58,18 @@ public class MenuTests
         ShopItemButton oil = Play.Find<ShopItemButton>("Oil");
         oil.SendMessage("OnBuy");
         Program.Run(0.4f);
-        Play.Shown().OnYes();
+        Program.Shown().OnYes();
         Assert.Equal(1, Play.User.oil);
         Assert.Equal(0, Main.Sington().coins);
         Program.Run(0.1f);
         Assert.Equal("1", Object.FindObjectOfType<ItemsInfo>().oil.Text);
         oil.SendMessage("BuyItem");
         Program.Run(0.4f);
-        Assert.Equal("Not enough coins.", Play.Shown().info);
+        Assert.Equal("Not enough coins.", Program.Shown().info);
         Play.User.oil = 20;
         oil.SendMessage("BuyItem");
         Program.Run(0.4f);
-        Assert.Equal("Item Max!", Play.Shown().info);
+        Assert.Equal("Item Max!", Program.Shown().info);
     }
 
     [Fact]
@@ -122,8 +129,9 @@ public class MenuTests
         Play.Fresh();
         PlayerPrefs.SetInt("Level2", 1);
         PlayerPrefs.SetInt("Level2Star1", 1);
-        Play.Load("Garage", 0.3f);
+        Play.Load("Garage", 1.2f);
         LevelSelectPanelW panel = Object.FindObjectOfType<LevelSelectPanelW>();
+        Assert.Equal(new Vector2(0, 300), panel.movePanel.anchoredPosition);
         Assert.Equal(30, panel.levelIcons.Count);
         Assert.True(panel.levelIcons[0].choosedObj.activeSelf);
         LevelIcon two = panel.levelIcons[1];
@@ -200,7 +208,7 @@ public class MenuTests
         WeaponBuyButton oil = Play.Find<WeaponBuyButton>("Weaponoil");
         oil.cashBuyButton.onClick.Invoke();
         Program.Run(0.02f);
-        Play.Shown().OnYes();
+        Program.Shown().OnYes();
         Assert.True(shop.cashPage.activeSelf);
         Play.User.money = 5000;
         oil.cashBuyButton.onClick.Invoke();

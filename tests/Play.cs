@@ -36,11 +36,6 @@ public static class Play
     {
         return Object.FindObjectsOfType<T>().First(c => c.name == name);
     }
-
-    public static Dialog Shown()
-    {
-        return Object.FindObjectsOfType<Dialog>().Last(d => d.isShow);
-    }
 }
 
 /// <summary>Hears the notifications that the game posts and that no script of its own observes.</summary>

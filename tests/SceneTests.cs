@@ -46,17 +46,19 @@ public class SceneTests
     [Fact]
     public void HydrantSpraysAndItemBodiesGoAwayAfterAHit()
     {
-        GameRunCtrl run = Play.Chase();
+        Transform car = Play.Chase().policeCar.transform;
         HydrantCtrl hydrant = Object.FindObjectOfType<HydrantCtrl>();
         ItemBody box = Object.FindObjectOfType<ItemBody>();
-        Collision hit = new Collision { gameObject = run.policeCar.gameObject };
-        hydrant.SendMessage("OnCollisionEnter", hit);
-        box.SendMessage("OnCollisionEnter", hit);
+        car.position = hydrant.transform.position;
+        Program.Run(0.02f);
         Assert.False(hydrant.GetComponent<Rigidbody>().isKinematic);
         Assert.True(hydrant.par.isPlaying);
         Assert.Null(hydrant.par.transform.parent);
+        car.position = box.transform.position;
         Program.Run(5);
-        box.SendMessage("OnCollisionEnter", hit);
+        car.position = Vector3.zero;
+        Program.Run(0.02f);
+        car.position = box.transform.position;
         Program.Run(5.1f);
         Assert.True(hydrant == null && hydrant.par == null && box == null);
     }
@@ -70,7 +72,7 @@ public class SceneTests
         run.ui.ShowSceneUI(criminal, marker, Vector3.zero);
         Assert.Equal(-900, marker.position.z);
         Assert.True(criminal.GetComponent<IsInCamera>().isRendering);
-        criminal.position = new Vector3(5000, 0, 8);
+        criminal.position = new Vector3(0, 0, -100);
         Program.Run(0.06f);
         Assert.False(criminal.GetComponent<IsInCamera>().isRendering);
         HeliCamera heli = Object.FindObjectOfType<HeliCamera>();
