@@ -21,7 +21,7 @@ public class MiniMap : MonoBehaviour {
 	public List<RadarPoint> otherPlayers = new List<RadarPoint>();
 
 	void Start () {
-		mapcenter = GameObject.Find ("MapCenter").transform;
+		mapcenter = GameObject.Find ("MapCenter")?.transform;
 		if (mapcenter) {
 			isCanUse = true;		
 		}

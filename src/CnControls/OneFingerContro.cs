@@ -45,7 +45,7 @@ namespace CnControls
         public void Start()
         {
             // The car is looked up one second after Start, so carDirection is only assigned from
-            // then on.
+            // then on; a drag before that moves only the finger marker.
             DG.Tweening.DOVirtual.DelayedCall(1f, () => {
                 carDirection = GameRunCtrl.GetSingle().policeCar.GetComponent<CarDirection>();
             });
@@ -80,6 +80,8 @@ namespace CnControls
             {
                 fingerPoint.anchoredPosition = touchIn;
             }
+            if (!carDirection)
+                return;
             // Both car ends go from world to screen and then into TouchZone space, so they share
             // coordinates with touchIn.
             Vector2 backpos = camera.WorldToScreenPoint(carDirection.back.position);
