@@ -113,30 +113,30 @@ public class HelpDescription : MonoBehaviour
 	{
 
 	
-		float argvalue=0;
-		float alphValue=0;
-		//set alphValue
+		float lengthLeft=0;
+		float totalLength=0;
+		//set totalLength
 		for(int i=0;i<maskerLocalPositionLimit.Length;i++)
 		{
-		alphValue+=maskerLocalPositionLimit[i].y-maskerLocalPositionLimit[i].x;
+		totalLength+=maskerLocalPositionLimit[i].y-maskerLocalPositionLimit[i].x;
 		}
-		argvalue=alphValue*percentValue;
+		lengthLeft=totalLength*percentValue;
 
 
 		for(int i=0;i<maskerLocalPositionLimit.Length;i++)
 		{
-			if(argvalue>maskerLocalPositionLimit[i].y-maskerLocalPositionLimit[i].x)
+			if(lengthLeft>maskerLocalPositionLimit[i].y-maskerLocalPositionLimit[i].x)
 			{
 			Vector3 maskerLocalPositionNow=maskers[i].localPosition;
 			maskerLocalPositionNow.x=maskerLocalPositionLimit[i].y;
 
 			maskers[i].localPosition=maskerLocalPositionNow;
-			argvalue-=maskerLocalPositionLimit[i].y-maskerLocalPositionLimit[i].x;
+			lengthLeft-=maskerLocalPositionLimit[i].y-maskerLocalPositionLimit[i].x;
 			}
 			else
 			{
 			Vector3 maskerLocalPositionNow=maskers[i].localPosition;
-			maskerLocalPositionNow.x=maskerLocalPositionLimit[i].x+argvalue;
+			maskerLocalPositionNow.x=maskerLocalPositionLimit[i].x+lengthLeft;
 
 			maskers[i].localPosition=maskerLocalPositionNow;
 			cursor.localPosition=maskerLocalPositionNow;
@@ -158,7 +158,7 @@ public class HelpDescription : MonoBehaviour
 		keyboardSoundEffect.volume =0f;
 				#endregion
 				HOTween.Kill(cursorSprite);
-				UnityEngine.MonoBehaviour.Destroy(gameObject,this.delayDestroyTime);
+				Destroy(gameObject,delayDestroyTime);
 		
 		}
 
