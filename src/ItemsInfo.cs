@@ -20,10 +20,10 @@ public EasyFontTextMesh emp;
 	{
 
       // Read every frame so counts bought elsewhere show at once; a missing key shows 0.
-      boost.Text=""+PlayerPrefs.GetInt("Boost",default(int));
+      boost.Text=""+PlayerPrefs.GetInt("Boost",0);
 
-		oil.Text=""+PlayerPrefs.GetInt("Oil",default(int));
+		oil.Text=""+PlayerPrefs.GetInt("Oil",0);
 
-		emp.Text=""+PlayerPrefs.GetInt("Emp",default(int));
+		emp.Text=""+PlayerPrefs.GetInt("Emp",0);
 	}
 }
