@@ -100,22 +100,22 @@ namespace CnControls
             }
             // The angle is positive when the finger-to-back vector lies counterclockwise of the
             // car's back-to-front vector.
-            Vector2 dirDragToCar = carFront - carBack;
+            Vector2 dirCarBackToFront = carFront - carBack;
             Vector2 dirFingerToCarBack = carBack - touchIn;
-            float anlge = CaculateAngle(dirDragToCar, dirFingerToCarBack);
+            float angle = CaculateAngle(dirCarBackToFront, dirFingerToCarBack);
             
             if ((ControlMoveAxis & ControlMovementDirection.Horizontal) != 0)
             {
                 // Within 5 degrees either side of the car's line, steering is zeroed.
                 float dragThreshold = 5f;
-                if (anlge > dragThreshold)
+                if (angle > dragThreshold)
                 {
                     // Example: value 0, directionFriction 30 and deltaTime 0.02 give t = 0.6 and a
                     // new value of -0.6. Lerp clamps t, so the result stays within -1 to 0.
                     float f = _horizintalAxis.Value + 1;
                     _horizintalAxis.Value = Mathf.Lerp(0, -1, f * directionFriction * Time.deltaTime);
                 }
-                else if (anlge < -dragThreshold)
+                else if (angle < -dragThreshold)
                 {
                     float f = 1 - _horizintalAxis.Value;
                     _horizintalAxis.Value = Mathf.Lerp(0, 1, f * directionFriction * Time.deltaTime);
@@ -132,7 +132,7 @@ namespace CnControls
                 pointDownTime += Time.deltaTime;
                 // For the first 0.5 s of a press, an angle outside ±90 degrees gives full -1 on
                 // the vertical axis.
-                if (pointDownTime < 0.5f && !(anlge < 90 && anlge > -90))
+                if (pointDownTime < 0.5f && !(angle < 90 && angle > -90))
                 {
                     _verticalAxis.Value = -1f;
                 }
