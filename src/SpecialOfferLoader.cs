@@ -42,16 +42,16 @@ public class SpecialOfferLoader : MonoBehaviour
 				// Each call adds another instance.
 				specialOfferItem = GameObject.Instantiate (specialOfferStoreItemPrefab) as GameObject;
 
-				RectTransform sourceRectTransform = specialOfferItem.gameObject.GetComponent<RectTransform> ();
+				RectTransform targetRectTransform = specialOfferItem.GetComponent<RectTransform> ();
 
 
-				RectTransform targetRectTransform = this.gameObject.GetComponent<RectTransform> ();
+				RectTransform sourceRectTransform = this.gameObject.GetComponent<RectTransform> ();
 
 
 
 				// The spawned item goes in the first slot, so it is put under this loader and
 				// takes its size and anchors.
-				CopyRectTransformValues (ref sourceRectTransform, ref targetRectTransform);
+				CopyRectTransformValues (ref targetRectTransform, ref sourceRectTransform);
 
 				HideLoaderFrame ();
 
