@@ -213,8 +213,7 @@ public class GameRunCtrl : MonoBehaviour {
 	public void Continue()
 	{
 		NotificationCenter.DefaultCenter.PostNotification(this,"FreashCtrl");
-		UITween t = ui.pausePanel.GetComponent <UITween>();
-		t.HideAllThisName();
+		ui.pausePanel.GetComponent <UITween>().HideAllThisName();
 		// Delay lets the hide tween play before the panel is deactivated.
 		DOVirtual.DelayedCall (0.5f, delegate {
 			ui.pausePanel.SetActive(false);
