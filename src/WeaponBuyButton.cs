@@ -60,8 +60,8 @@ public class WeaponBuyButton : MonoBehaviour {
 	{
 				WidgetManager.Instance.Push (WidgetName.ShopPanle, true);
 				// The pushed widget must be a ShopPanel for the cast to give a usable reference.
-				ShopPanel shopjudge = WidgetManager.Instance.GetWidget (WidgetName.ShopPanle) as ShopPanel;
-				shopjudge.OnCashButtonClick ();
+				ShopPanel shop = WidgetManager.Instance.GetWidget (WidgetName.ShopPanle) as ShopPanel;
+				shop.OnCashButtonClick ();
 
 
 	}
